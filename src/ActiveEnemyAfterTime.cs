@@ -1,0 +1,62 @@
+using UnityEngine;
+
+public class ActiveEnemyAfterTime : MonoBehaviour {
+
+    public float Activetime;
+    public bool RandomEnemy;
+    public GameObject[] Enemy;
+
+    private int i = 0;
+
+
+
+
+
+    void Start()
+    {
+        if (RandomEnemy)//wenn Random übergeben wird 
+        {
+            // First call after Activetime seconds, then again every Activetime seconds.
+            InvokeRepeating("RandomSpawn", Activetime, Activetime);
+        }
+        else 
+        { 
+            InvokeRepeating("Spawn",Activetime,Activetime); 
+        }
+
+    }
+
+    void Spawn()
+    {
+        // One slot per tick in array order; empty or already active slots still use up their turn.
+        if (i < Enemy.Length)
+        {
+            if (Enemy[i] && !Enemy[i].activeSelf)
+            {
+                Enemy[i].SetActive(true);
+            }
+            i++;
+        }
+    }
+
+    void RandomSpawn()//Methode wird benutzt wenn aktiven Enemies in einer Random Reihenfolge wollen 
+    {
+        // Stops after three activations; a pick landing on an empty or active slot does not count
+        // and waits for the next tick.
+        if (i < 3)
+        {
+            int Random = UnityEngine.Random.Range(0, Enemy.Length);
+
+            if (Enemy[Random] && !Enemy[Random].activeSelf)
+            {
+                Enemy[Random].SetActive(true);
+                i++;
+            }
+            else
+            {
+                return;
+            }
+        }
+    }
+
+ }

@@ -1,0 +1,69 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Static bridge to Java classes over JNI; each call builds its own AndroidJavaClass.
+/// </summary>
+public class AndroidModel
+{
+    public static void AdShowFailed()
+    {
+        AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.kuaiyouxi.gamepad.sdk.shell.assist.SDKAssist");
+        androidJavaClass.CallStatic("showLog", new object[0]);
+    }
+    public static void AdShowVideoAd()
+    {
+AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.kuaiyouxi.gamepad.sdk.shell.assist.SDKAssist");
+   androidJavaClass.CallStatic("showVideoAd", new object[0]);
+    }
+    /// <summary>
+    /// Host object for callbacks coming from Java, kept alive across scene loads.
+    /// </summary>
+    public static void InitAndroidCustomAPI()
+    {
+        GameObject gameObject = new GameObject("AndroidCustomAPI");
+        gameObject.AddComponent<AndroidCustomAPI>();
+        UnityEngine.Object.DontDestroyOnLoad(gameObject);
+    }
+    public static bool isRewardLoaded(string tag)
+    {
+        Debug.Log("qq  isAvailable");
+        // Off Android there is no Java class to ask, so no reward video is reported.
+        bool flag = Application.platform != RuntimePlatform.Android;
+        bool result;
+        if (flag)
+        {
+            result = false;
+        }
+        else
+        {
+            AndroidJNIHelper.debug = false;
+            using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.fwunfe.zxky.business.AdBusiness"))
+            {
+                object[] args = new object[]
+                {
+                    tag
+                };
+                result = androidJavaClass.CallStatic<bool>("isVideoReady", args);
+            }
+        }
+        return result;
+    }
+    public static void AdInjectLog(string tag)
+    {
+        // Logs each tag once: GetInt gives 0 for unknown keys, and the stored 1 marks it done.
+        bool flag = PlayerPrefs.GetInt(tag) <= 0;
+        if (flag)
+        {
+            Debug.Log(tag);
+            PlayerPrefs.SetInt(tag, 1);
+        }
+    }
+    public static void AdNopLinker(string type)
+{
+using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.kuaiyouxi.gamepad.sdk.shell.full.FullScreenCpActivity"))
+   {
+    androidJavaClass.CallStatic("showFull",new object[0]);	   
+   }
+    }
+}
