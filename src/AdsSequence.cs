@@ -77,6 +77,14 @@ public class AdsSequence : MonoBehaviour
         startapp = new StartAppint();
         admobrewarded = new AdmobrewardedInit();
 
+        if (NoInternet)
+        {
+            InspectorInterstitialAdsInit_Withoutnet();
+            InspectorRewardAdsInit_Withoutnet();
+            InspectorNativeAdsInit_Withoutnet();
+            AdsIdsInit_withoutNet();
+        }
+
         // -1 marks a slot never shown, so the first ShowInterstitialAds call starts at entry 0.
         for (int i = 0; i < sceneNumb.Length; i++)
         {
@@ -434,6 +442,11 @@ public class AdsSequence : MonoBehaviour
 
     public bool IsRewardedVideoAvailable(int index)
     {
+        foreach (MyRewardedVideoAdsMediation network in scenesArray[index].rewardedScene.RewardedVideoDetails)
+        {
+            if ((network == MyRewardedVideoAdsMediation.Unity && adAvailable.UnityRewardLoaded) || (network == MyRewardedVideoAdsMediation.Admob && adAvailable.AdmobRewardLoaded) || (network == MyRewardedVideoAdsMediation.Facebook && adAvailable.FbRewardLoaded))
+                return true;
+        }
         return false;
     }
 

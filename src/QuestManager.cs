@@ -221,6 +221,7 @@ public class QuestManager : MonoBehaviour
             {
                 SuccessPanel.SetActive(true);
                 nativePnl.SetActive(true);
+                StartCoroutine(waitForAnimation(0.5f));
             }
             currentScore += UnityEngine.Random.Range(100, 300);
             Screen.lockCursor = false;
@@ -395,6 +396,7 @@ public class QuestManager : MonoBehaviour
         TagPlayer(false);
         AdmobNativepnl.SetActive(true);
         AndroidModel.AdShowVideoAd();
+        StartCoroutine(waitForAnimation(0.5f));
     }
 
     public void Resume()
@@ -410,7 +412,8 @@ public class QuestManager : MonoBehaviour
 
 
     /// <summary>
-    /// Coroutines started here and below are not started within this file.
+    /// Once the opening panel has shown, its buttons become interactable; the pause panel also
+    /// stops time.
     /// </summary>
     IEnumerator waitForAnimation(float x)
     {

@@ -37,7 +37,7 @@ public class VehicleMovement : MonoBehaviour
         {
             if (step < wayPoints.Length)
             {
-                print("moving");
+                transform.position = Vector3.MoveTowards(transform.position, wayPoints[step].position, speed * Time.deltaTime);
             }
         }
 
