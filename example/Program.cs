@@ -78,12 +78,12 @@ public static class Program
         }
     }
 
-    /// <summary>OnTriggerEnter both ways, as the physics would: both objects active, each with an enabled collider.</summary>
+    /// <summary>OnTriggerEnter both ways, as the physics would: both objects active, each with an enabled collider, one a trigger.</summary>
     public static bool Touch(GameObject a, GameObject b)
     {
         Collider ca = a.GetComponentsInChildren<Collider>().FirstOrDefault(c => c.enabled && c.gameObject == a);
         Collider cb = b.GetComponentsInChildren<Collider>().FirstOrDefault(c => c.enabled && c.gameObject == b);
-        if (!a.activeInHierarchy || !b.activeInHierarchy || !ca || !cb) return false;
+        if (!a.activeInHierarchy || !b.activeInHierarchy || !ca || !cb || !ca.isTrigger && !cb.isTrigger) return false;
         a.SendMessage("OnTriggerEnter", cb);
         b.SendMessage("OnTriggerEnter", ca);
         return true;

@@ -251,6 +251,7 @@ public static class Scenes
 
         AnimationClip idle = new AnimationClip { name = "Idle" }, swim = new AnimationClip { name = "Swim" };
         qm.FreeMode = Obj("FreeMode", active: false, z: -500);
+        for (int k = 0; k < 2; k++) Fish("FreeFish" + k, qm.FreeMode, k);
         qm.Friends = new[] { Friend("Friend1", null, player, idle, swim, true), Friend("Friend2", null, player, idle, swim, true) };
         qm.Fishes = new GameObject[0];
 
@@ -263,13 +264,7 @@ public static class Scenes
             string id = i + "_";
             if (i == 3) Friend("Follower3", level, player, idle, swim, false).SetActive(true);
             for (int k = 0; k < q.Item3; k++) Enemy("Shark" + id + k, level, k);
-            for (int k = 0; k < q.Item5; k++)
-            {
-                GameObject fish = Obj("Fish" + id + k, level, "Fish", x: k * 3, z: 8);
-                Add<MyPatrollingAIScript>(fish);
-                Add<CharacterMotorC>(fish);
-                Add<CharacterController>(fish);
-            }
+            for (int k = 0; k < q.Item5; k++) Fish("Fish" + id + k, level, k);
             for (int k = 0; k < q.Item6; k++)
             {
                 GameObject point;
@@ -360,7 +355,7 @@ public static class Scenes
         Add<Bullet>(bullet);
         Collide<BoxCollider>(Obj("Cube", x: -20, z: 5));
         GameObject torch = Obj("Torch", x: -30);
-        Collide<BoxCollider>(torch);
+        Collide<BoxCollider>(torch, false);
         Add<burnObjects>(torch).firePrefab = Engine.Prefab(Obj("FirePrefab"));
         Collide<BoxCollider>(Obj("Barrel", tag: "CanBurn", x: -30, z: 3));
         GameObject food = Obj("Food", x: -40);
@@ -372,6 +367,14 @@ public static class Scenes
         Add<GameController>(Obj("GameController"));
         Add<Arrow>(Obj("Arrow"));
         Add<Findable>(Obj("Findable"));
+    }
+
+    static void Fish(string name, GameObject parent, int k)
+    {
+        GameObject fish = Obj(name, parent, "Fish", x: k * 3, z: 8);
+        Add<MyPatrollingAIScript>(fish);
+        Add<CharacterMotorC>(fish);
+        Add<CharacterController>(fish);
     }
 
     static GameObject Enemy(string name, GameObject level, int k, bool active = true)
@@ -388,7 +391,7 @@ public static class Scenes
     {
         GameObject friend = Obj(name, parent, "Friend", false, x: 3);
         Add<CharacterMotorC>(friend);
-        Add<CharacterController>(friend).enabled = follows;
+        Add<CharacterController>(friend);
         Add<Animation>(friend);
         FollowPlayer follow = Add<FollowPlayer>(friend);
         follow.master = master.transform;
