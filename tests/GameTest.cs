@@ -35,12 +35,13 @@ public abstract class GameTest
         Run(0.04f);
     }
 
-    /// <summary>Quest index i started: its objective typed, then the OK button's StartGame.</summary>
+    /// <summary>Quest index i started: its objective typed, the OK button's StartGame, and one frame.</summary>
     protected static void Quest(int index)
     {
         Level(index + 1);
         Run(1.2f);
         Q.StartGame();
+        Run(0.02f);
     }
 
     protected static string Printed(Action action)
