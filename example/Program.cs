@@ -12,7 +12,7 @@ public static class Program
     {
         Scenes.Register();
         SceneManager.LoadScene("MainMenu");
-        Engine.Frame();
+        Engine.Run(2 * Engine.FrameTime);
         string line;
         while ((line = Console.ReadLine()) != null)
         {
