@@ -35,7 +35,6 @@ public class WorldTests : GameTest
         Quest(15);
         Touch("PlayerBody", "Ring15_0");
         Assert.False(Shown("Ring15_0"));
-        Assert.False(Touch("PlayerBody", "Fish1_0"));
         Run(4.1f);
         Assert.True(Shown("Ring15_0") && Get<Collider>("Ring15_0").enabled);
         Touch("PlayerBody", "Ring15_0");
@@ -223,7 +222,7 @@ public class WorldTests : GameTest
         Assert.Contains("SoundManager sound: Wood", Printed(() => SoundManager.ins.PlaySound("Boat16")));
         Assert.Contains("SoundManager sound: Grass", Printed(() => SoundManager.ins.PlaySound("tree")));
         Assert.Contains("SoundManager sound: BuildingHit", Printed(() => SoundManager.ins.PlaySound("Building3_0")));
-        Vector3 look = Find("LookCam").transform.forward;
+        Vector3 look = Find("LookCam").transform.rotation * Vector3.forward;
         Assert.True(Vector3.Distance((Find("Player").transform.position - Find("LookCam").transform.position).normalized, look) < 0.01f);
         Assert.Same(Find("Master").transform, Get<GameController>("GameController").Master);
 

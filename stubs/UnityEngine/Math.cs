@@ -65,18 +65,6 @@ namespace UnityEngine
 
         public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
-        public static Quaternion Euler(float x, float y, float z)
-        {
-            return AngleAxis(y, Vector3.up) * AngleAxis(x, new Vector3(1, 0, 0)) * AngleAxis(z, Vector3.forward);
-        }
-
-        static Quaternion AngleAxis(float degrees, Vector3 axis)
-        {
-            double half = degrees * Math.PI / 360;
-            Vector3 a = axis.normalized * (float)Math.Sin(half);
-            return new Quaternion(a.x, a.y, a.z, (float)Math.Cos(half));
-        }
-
         /// <summary>The rotation that turns Vector3.forward to the given direction, keeping up as near Vector3.up as it can.</summary>
         public static Quaternion LookRotation(Vector3 forward)
         {

@@ -131,7 +131,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
         public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
-        public void SendMessage(string methodName, object value = null) { go.SendMessage(methodName, value); }
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
     }
 
@@ -169,7 +168,7 @@ namespace UnityEngine
         public void StopAllCoroutines() { Engine.StopRoutines(this); }
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
-            Engine.invokes.Add(new Engine.Repeat { owner = this, method = methodName, at = Time.time + time, rate = repeatRate });
+            Engine.invokes.Add(new Engine.Repeat { owner = this, method = methodName, at = Engine.time + time, rate = repeatRate });
         }
     }
 
@@ -209,7 +208,6 @@ namespace UnityEngine
         public Transform parent { get { return _parent; } set { SetParent(value); } }
         public Transform root { get { return _parent ? _parent.root : this; } }
         public int childCount { get { return children.Count; } }
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
 
         public void SetParent(Transform p)
         {
