@@ -9,112 +9,77 @@ public static class adAvailable
     public static bool FbRewardLoaded;
 }
 
-/// <summary>An interstitial network: shows once initialized.</summary>
-public class InterstitialNetwork
+/// <summary>
+/// One network: an interstitial shows once it is initialized; a rewarded video is loaded by
+/// initialize and Loadreward, and a show uses it up and reports completion.
+/// </summary>
+public class AdNetwork
 {
     public string id;
-    protected bool ready;
+    bool ready;
 
     public void initialize(string id)
     {
         this.id = id;
         ready = true;
-    }
-
-    protected bool ShowInterstitialAd()
-    {
-        if (ready) print(GetType().Name + " shows an interstitial");
-        return ready;
-    }
-
-    protected static void print(string message) { Debug.Log(message); }
-}
-
-public class AdmobInit : InterstitialNetwork
-{
-    public bool ShowAdmob() { return ShowInterstitialAd(); }
-}
-
-public class ApplovinInit : InterstitialNetwork
-{
-    public bool ShowInterstitial() { return ShowInterstitialAd(); }
-}
-
-public class FacebookInit : InterstitialNetwork
-{
-    public bool ShowInterstitial() { return ShowInterstitialAd(); }
-}
-
-public class UnityInit : InterstitialNetwork
-{
-    public bool Show() { return ShowInterstitialAd(); }
-
-    public new void initialize(string id)
-    {
-        base.initialize(id);
         Loadreward();
     }
 
-    public void Loadreward() { adAvailable.UnityRewardLoaded = true; }
+    public void Loadreward() { RewardLoaded = true; }
 
-    public bool ShowRewardedAd(string placement)
+    protected virtual bool RewardLoaded { get { return false; } set { } }
+
+    protected bool ShowInterstitialAd()
     {
-        if (!adAvailable.UnityRewardLoaded) return false;
-        adAvailable.UnityRewardLoaded = false;
-        return RewardedNetwork.Complete("UnityInit");
+        if (ready) Debug.Log(GetType().Name + " shows an interstitial");
+        return ready;
     }
-}
 
-/// <summary>A rewarded network: loaded by initialize and Loadreward, a show uses the ad up and reports completion.</summary>
-public class RewardedNetwork
-{
-    public string id;
-
-    public static bool Complete(string network)
+    protected bool ShowRewardedVideo()
     {
-        Debug.Log(network + " shows a rewarded video");
+        if (!RewardLoaded) return false;
+        RewardLoaded = false;
+        Debug.Log(GetType().Name + " shows a rewarded video");
         AdsSequence.instance.onRewardedVideoAdCompleted();
         return true;
     }
 }
 
-public class AdmobrewardedInit : RewardedNetwork
+public class AdmobInit : AdNetwork
 {
-    public void initialize(string id)
-    {
-        this.id = id;
-        Loadreward();
-    }
-
-    public void Loadreward() { adAvailable.AdmobRewardLoaded = true; }
-
-    public bool ShowAdmob()
-    {
-        if (!adAvailable.AdmobRewardLoaded) return false;
-        adAvailable.AdmobRewardLoaded = false;
-        return Complete("AdmobrewardedInit");
-    }
+    public bool ShowAdmob() { return ShowInterstitialAd(); }
 }
 
-public class FacebookReward : RewardedNetwork
+public class ApplovinInit : AdNetwork
 {
-    public void initialize(string id)
-    {
-        this.id = id;
-        Loadreward();
-    }
-
-    public void Loadreward() { adAvailable.FbRewardLoaded = true; }
-
-    public bool ShowReward()
-    {
-        if (!adAvailable.FbRewardLoaded) return false;
-        adAvailable.FbRewardLoaded = false;
-        return Complete("FacebookReward");
-    }
+    public bool ShowInterstitial() { return ShowInterstitialAd(); }
 }
 
-public class StartAppint : InterstitialNetwork
+public class FacebookInit : AdNetwork
+{
+    public bool ShowInterstitial() { return ShowInterstitialAd(); }
+}
+
+public class UnityInit : AdNetwork
+{
+    protected override bool RewardLoaded { get { return adAvailable.UnityRewardLoaded; } set { adAvailable.UnityRewardLoaded = value; } }
+    public bool Show() { return ShowInterstitialAd(); }
+    public bool ShowRewardedAd(string placement) { return ShowRewardedVideo(); }
+}
+
+public class AdmobrewardedInit : AdNetwork
+{
+    protected override bool RewardLoaded { get { return adAvailable.AdmobRewardLoaded; } set { adAvailable.AdmobRewardLoaded = value; } }
+    public bool ShowAdmob() { return ShowRewardedVideo(); }
+}
+
+public class FacebookReward : AdNetwork
+{
+    protected override bool RewardLoaded { get { return adAvailable.FbRewardLoaded; } set { adAvailable.FbRewardLoaded = value; } }
+    public bool ShowReward() { return ShowRewardedVideo(); }
+}
+
+public class StartAppint : AdNetwork
 {
     public void LoadInterstitial() { initialize(StartApp.AdSdkAndroid.ImplInstance.gameId); }
     public bool AddShowFullscreenButton() { return ShowInterstitialAd(); }
