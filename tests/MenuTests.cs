@@ -95,7 +95,7 @@ public class MenuTests : GameTest
         Run(0.04f);
         Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
         Assert.Same(ads, AdsSequence.instance);
-        Assert.Single(GameObject.FindGameObjectsWithTag("Untagged").Where(g => g.name == "AdsSequence"));
+        Assert.Single(GameObject.FindGameObjectsWithTag("Untagged"), g => g.name == "AdsSequence");
         Shop.play();
         Run(0.02f);
         Assert.Equal("Loading", SceneManager.GetActiveScene().name);
