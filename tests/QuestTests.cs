@@ -72,6 +72,7 @@ public class QuestTests : GameTest
         Q.CheckQuestProgress();
         Run(4);
         Assert.True(Shown("SuccessPanel"));
+        Assert.True(Get<UnityEngine.UI.Button>("NextLevelBtn").interactable);
         Assert.InRange(Q.currentScore, 100, 299);
         Assert.Equal(Q.currentScore, Coins);
         Assert.Equal(Q.currentScore.ToString(), TextOf("SuccessScore"));
@@ -140,6 +141,8 @@ public class QuestTests : GameTest
         Assert.False(PlayerStatus.dead);
         Assert.False(Shown("RevivePanel"));
         Assert.Equal("Player", Find("Player").tag);
+        Q.RevivePlayer(false);
+        Assert.Equal(110, PlayerStatus.health);
     }
 
     [Fact]
