@@ -41,7 +41,8 @@ public static class Program
                 object target = words[1] == "-" ? null : Target(Find(words[1]), member[0]);
                 if (words[0] == "call")
                 {
-                    MethodInfo m = type.GetMethods().First(x => x.Name == member[1] && x.GetParameters().Length == words.Length - 3);
+                    MethodInfo m = type.GetMethods().FirstOrDefault(x => x.Name == member[1] && x.GetParameters().Length == words.Length - 3);
+                    if (m == null) throw new ArgumentException(member[0] + " has no method " + member[1] + " with " + (words.Length - 3) + " arguments");
                     object[] args = m.GetParameters().Select((p, i) => Convert(words[i + 3], p.ParameterType)).ToArray();
                     object result = m.Invoke(target, args);
                     Engine.Frame();
@@ -51,6 +52,7 @@ public static class Program
                 {
                     FieldInfo f = type.GetField(member[1]);
                     PropertyInfo p = type.GetProperty(member[1]);
+                    if (f == null && p == null) throw new ArgumentException(member[0] + " has no member " + member[1]);
                     if (words[0] == "set")
                     {
                         if (f != null) f.SetValue(target, Convert(words[3], f.FieldType));
@@ -99,7 +101,9 @@ public static class Program
     static Type FindType(string name)
     {
         Type[] types = typeof(QuestManager).Assembly.GetTypes().Concat(typeof(GameObject).Assembly.GetTypes()).ToArray();
-        return types.First(t => t.Name == name);
+        Type type = types.FirstOrDefault(t => t.Name == name);
+        if (type == null) throw new ArgumentException("no type " + name);
+        return type;
     }
 
     static object Target(GameObject go, string component)
