@@ -87,7 +87,7 @@ namespace UnityEngine
             building = true;
             try { SceneManager.Loaded(scene); }
             finally { building = false; }
-            foreach (GameObject go in Live().ToArray())
+            foreach (GameObject go in Live())
                 if (go.activeInHierarchy)
                     foreach (Component c in go.components.ToArray()) Wake(c);
         }

@@ -92,9 +92,8 @@ namespace UnityEngine
         }
         public T GetComponentInParent<T>()
         {
-            for (Transform t = transform; t; t = t.parent)
-                if (t.gameObject.GetComponent<T>() != null) return t.gameObject.GetComponent<T>();
-            return default(T);
+            T found = GetComponent<T>();
+            return found != null || !transform.parent ? found : transform.parent.gameObject.GetComponentInParent<T>();
         }
 
         /// <summary>Calls the named method on each script of this object, private ones included.</summary>
