@@ -116,7 +116,13 @@ public static class Program
 
     static object Convert(string text, Type type)
     {
+        if (text == "null") return null;
         if (type == typeof(string[])) return text.Split(',');
+        if (type == typeof(Vector2) || type == typeof(Vector3))
+        {
+            float[] v = text.Split(',').Select(x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+            return v.Length == 2 ? (object)new Vector2(v[0], v[1]) : new Vector3(v[0], v[1], v[2]);
+        }
         if (type.IsEnum) return Enum.Parse(type, text);
         return System.Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
     }

@@ -69,7 +69,6 @@ public static class Scenes
     {
         Named.Clear();
         if (scene == "MainMenu") MainMenu();
-        else if (scene == "LevelSelection") Obj("LevelManger").AddComponent<LevelManger>();
         else if (scene == "Loading") SceneManager.LoadScene("Game");
         else if (scene == "Game") Game();
     }
@@ -116,6 +115,7 @@ public static class Scenes
     static void MainMenu()
     {
         Add<AdsSequence>(Obj("AdsSequence")).NoInternet = true;
+        Add<LevelManger>(Obj("LevelManger"));
         Add<gameStartPoint>(Obj("StartPoint"));
         GameObject canvas = Obj("ShopCanvas");
         inappurchase shop = Add<inappurchase>(Obj("Shop"));
@@ -393,6 +393,7 @@ public static class Scenes
         Add<CharacterMotorC>(friend);
         Add<CharacterController>(friend);
         Add<Animation>(friend);
+        Add<Animator>(friend);
         FollowPlayer follow = Add<FollowPlayer>(friend);
         follow.master = master.transform;
         follow.idleAnimation = idle;

@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Level selection, kept across scenes: the level buttons start a level, and a completed level's
-/// stars are recorded.
+/// Level selection, kept across scenes: the level buttons start a level (level 1 until one is
+/// picked), and a completed level's stars are recorded.
 /// </summary>
 public class LevelManger : MonoBehaviour
 {
@@ -15,6 +15,10 @@ public class LevelManger : MonoBehaviour
         {
             ins = this;
             DontDestroyOnLoad(gameObject);
+            if (!PlayerPrefs.HasKey("CurrentLevel"))
+            {
+                PlayerPrefs.SetInt("CurrentLevel", 1);
+            }
         }
         else if (ins != this)
         {

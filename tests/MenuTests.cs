@@ -104,8 +104,14 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void PickingALevelSavesItAndACompletedLevelIsRecorded()
+    public void FirstPlayStartsLevelOneAndPickedAndCompletedLevelsAreRecorded()
     {
+        Shop.play();
+        Run(0.04f);
+        Assert.Equal(0, Q.currentQuest);
+        Q.NextQuest();
+        Assert.InRange(PlayerPrefs.GetInt("Stars1"), 2, 3);
+
         Level(4);
         Assert.Equal(4, PlayerPrefs.GetInt("CurrentLevel"));
         Assert.Equal("Game", SceneManager.GetActiveScene().name);

@@ -201,6 +201,17 @@ public class WorldTests : GameTest
         Run(1);
         GlobalConditionC.freezeAll = false;
         Assert.Equal(frozen, friend.position);
+
+        Quest(6);
+        FollowPlayer mecanim = Get<FollowPlayer>("Friend6_1");
+        mecanim.useMecanim = true;
+        Touch("PlayerBody", "Friend6_1");
+        Run(0.1f);
+        Find("Player").transform.position = mecanim.transform.position + new Vector3(10, 0, 0);
+        Run(0.1f);
+        Assert.True(Get<Animator>("Friend6_1").GetBool("run"));
+        Run(6);
+        Assert.False(Get<Animator>("Friend6_1").GetBool("run"));
     }
 
     [Fact]
