@@ -348,6 +348,7 @@ public static class Scenes
         sound.WoodSound = new AudioClip { name = "Wood" };
         sound.MetalSound = new AudioClip { name = "Metal" };
         sound.GrassSound = new AudioClip { name = "Grass" };
+        sound.TreeSound = new AudioClip { name = "Tree" };
         sound.BuildingHitSound = new AudioClip { name = "BuildingHit" };
         sound.CarHitSound = new AudioClip { name = "CarHit" };
         GameObject bullet = Obj("Bullet", x: -20);

@@ -8,12 +8,12 @@ public class AndroidModel
 {
     public static void AdShowFailed()
     {
-        AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.kuaiyouxi.gamepad.sdk.shell.assist.SDKAssist");
-        androidJavaClass.CallStatic("showLog", new object[0]);
+        using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.kuaiyouxi.gamepad.sdk.shell.assist.SDKAssist"))
+            androidJavaClass.CallStatic("showLog", new object[0]);
     }
     public static void AdShowVideoAd()
     {
-AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.kuaiyouxi.gamepad.sdk.shell.assist.SDKAssist");
+using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.kuaiyouxi.gamepad.sdk.shell.assist.SDKAssist"))
    androidJavaClass.CallStatic("showVideoAd", new object[0]);
     }
     /// <summary>

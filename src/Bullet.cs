@@ -11,8 +11,8 @@ public class Bullet : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Moves forward a fixed 0.1 units per frame, so its speed depends on frame rate.
-        transform.Translate(new Vector3(0, 0, 0.1f));
+        // Moves forward 5 units per second, whatever the frame rate.
+        transform.Translate(new Vector3(0, 0, 5f) * Time.deltaTime);
     }
 
     void OnTriggerEnter(Collider other)

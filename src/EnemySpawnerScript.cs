@@ -39,8 +39,8 @@ public class EnemySpawnerScript : MonoBehaviour
             {
 
                 //Randomly calculate the position 
-                float x = Random.Range(50f, enemyToSpawn[0].Radius);    //Getting the random position for x
-                float z = Random.Range(50f, enemyToSpawn[0].Radius);     //Getting the random position for z
+                float x = Random.Range(-enemyToSpawn[0].Radius, enemyToSpawn[0].Radius);    //Getting the random position for x
+                float z = Random.Range(-enemyToSpawn[0].Radius, enemyToSpawn[0].Radius);     //Getting the random position for z
 
                 //raycast place
                 Vector3 spawnPoint = DetectGround(Player.transform.position + new Vector3(x, 20f, z));

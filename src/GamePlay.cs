@@ -85,9 +85,6 @@ public class GamePlay : MonoBehaviour {
             questManager.checkPoints++;
             if (questManager.currentQuest == 15 || questManager.currentQuest == 23)
             {
-                // Cancels any ObjectOnOff still running on this component before starting the
-                // timed hide.
-                StopAllCoroutines();
                 StartCoroutine(ObjectOnOff(HitParticles, other.gameObject, 4));
             }
             else

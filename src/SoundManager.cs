@@ -47,7 +47,7 @@ public class SoundManager : MonoBehaviour {
                     AS.PlayOneShot(MetalSound);
                 }
             }
-            else if(name.Contains("bush") || name.Contains("Maple") || name.Contains("flowerbed") || name.Contains("tree"))
+            else if(name.Contains("bush") || name.Contains("Maple") || name.Contains("flowerbed"))
             {
                 if (GrassSound)
                 {

@@ -343,9 +343,8 @@ public void ChoosePlayer(int x)
     {
         if (FreeMode)
         {
-            // Free mode needs exactly 5 counted ads; any other count, including above 5, just
-            // shows the progress message.
-            if (PlayerPrefs.GetInt("Ads") != 5)
+            // Free mode needs 5 counted ads; below that it only shows the progress message.
+            if (PlayerPrefs.GetInt("Ads") < 5)
             {
                 StartCoroutine(msgController());
             }
@@ -398,9 +397,9 @@ public void ChoosePlayer(int x)
             p = x;
             yield return new WaitForSeconds(0.2f);
             playerData[p].Player.gameObject.SetActive(true);
-            // Only the first material is set on a character switch, unlike the outfit branch,
-            // which sets body, hair and bikini.
-            playerData[p].PlayerBody.material.mainTexture = playerData[p].playerTexture[textureNo];
+            playerData[p].PlayerBody.materials[0].mainTexture = playerData[p].playerTexture[textureNo];
+            playerData[p].PlayerBody.materials[1].mainTexture = playerData[p].HairTextures[textureNo];
+            playerData[p].Bikini.material.mainTexture = playerData[p].BikiniTextures[textureNo];
         }
 
 

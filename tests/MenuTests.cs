@@ -64,7 +64,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void FreeModeOpensAtExactlyFiveWatchedAds()
+    public void FreeModeOpensFromFiveWatchedAds()
     {
         Run(0.02f);
         for (int i = 0; i < 4; i++)
@@ -84,6 +84,14 @@ public class MenuTests : GameTest
         Run(0.04f);
         Assert.Equal(1, PlayerPrefs.GetInt("FreeMode"));
         Assert.True(Q.isFreeModeActive);
+
+        Scenes.Load("MainMenu");
+        Run(0.02f);
+        AdsSequence.instance.LoadRewarded();
+        Shop.watchVideo(2);
+        Shop.GoToFreeMode(true);
+        Run(0.04f);
+        Assert.True(Shown("FreeModeHint"));
     }
 
     [Fact]

@@ -35,10 +35,12 @@ public class WorldTests : GameTest
         Quest(15);
         Touch("PlayerBody", "Ring15_0");
         Assert.False(Shown("Ring15_0"));
-        Run(4.1f);
+        Run(2);
+        Touch("PlayerBody", "Ring15_1");
+        Run(2.1f);
         Assert.True(Shown("Ring15_0") && Get<Collider>("Ring15_0").enabled);
         Touch("PlayerBody", "Ring15_0");
-        Assert.Equal(2, Q.checkPoints);
+        Assert.Equal(3, Q.checkPoints);
     }
 
     [Fact]
@@ -178,6 +180,9 @@ public class WorldTests : GameTest
         GameObject[] landed = GameObject.FindGameObjectsWithTag("Enemy").Where(e => e.name == "SharkPrefab(Clone)").ToArray();
         Assert.Equal(5, landed.Length);
         Assert.All(landed, e => Assert.Equal(-0.5f, e.transform.position.y, 3));
+        Vector3 player = Find("Player").transform.position;
+        Assert.Contains(landed, e => e.transform.position.x < player.x);
+        Assert.Contains(landed, e => e.transform.position.z < player.z);
 
         Assert.Equal(4, Enumerable.Range(0, 4).Count(k => Shown("Eel" + k)));
         Assert.Equal(3, Enumerable.Range(0, 4).Count(k => Shown("Ray" + k)));
@@ -231,7 +236,7 @@ public class WorldTests : GameTest
 
         Assert.Contains("Food animation: plays Kang|IdleB", Printed(() => Touch("Food", "Player")));
         Assert.Contains("SoundManager sound: Wood", Printed(() => SoundManager.ins.PlaySound("Boat16")));
-        Assert.Contains("SoundManager sound: Grass", Printed(() => SoundManager.ins.PlaySound("tree")));
+        Assert.Contains("SoundManager sound: Tree", Printed(() => SoundManager.ins.PlaySound("tree")));
         Assert.Contains("SoundManager sound: BuildingHit", Printed(() => SoundManager.ins.PlaySound("Building3_0")));
         Vector3 look = Find("LookCam").transform.rotation * Vector3.forward;
         Assert.True(Vector3.Distance((Find("Player").transform.position - Find("LookCam").transform.position).normalized, look) < 0.01f);
