@@ -221,7 +221,7 @@ public class inappurchase : MonoBehaviour
             case 2:
                 {
                     StopAllCoroutines();
-                    // Counts ads toward free mode; GoToFreeMode opens it only at exactly 5.
+                    // Counts ads toward free mode; GoToFreeMode opens it from 5 on.
                     PlayerPrefs.SetInt("Ads", PlayerPrefs.GetInt("Ads") + 1);
                     popUpMsg.GetComponentInChildren<Text>().text = "Watch " + PlayerPrefs.GetInt("Ads") + " / 5 Ads to Unlock Free Mode.";
                     popUpMsg.SetActive(false);
