@@ -6,8 +6,8 @@ using UnityEngine.UI;
 using SIS;
 
 /// <summary>
-/// Character shop screen: shows one character (p) in one outfit (textureNo), sells locked outfits
-/// for "coins" and grants coins or free-mode progress through rewarded ads.
+/// Character shop screen: shows one character (playerNo) in one outfit (textureNo), sells locked
+/// outfits for "coins" and grants coins or free-mode progress through rewarded ads.
 /// </summary>
 public class inappurchase : MonoBehaviour
 {
@@ -40,7 +40,7 @@ public class inappurchase : MonoBehaviour
     string setTexture;
 
     gameStartPoint start;
-    int p;
+    int playerNo;
     int scorecount;
 
     public Transform[] camPos;
@@ -82,11 +82,9 @@ public class inappurchase : MonoBehaviour
 
         nameInInApp.text = PlayerPrefs.GetString("PlayerName");
 
-        int I = PlayerPrefs.GetInt("Ads", 1);
-
         buyy.SetActive(false);
 
-        p = 0;
+        playerNo = 0;
 
 
         // The coin balance is read from SIS, not PlayerPrefs; scorecount is only a cached copy for
@@ -96,15 +94,15 @@ public class inappurchase : MonoBehaviour
 
         textureNo = 0;
 
-        // Shows character 0 in outfit 0 on entry, to match p and textureNo as reset above.
-        playerData[p].Player.SetActive(true);
-        playerData[p].PlayerBody.materials[0].mainTexture = playerData[p].playerTexture[textureNo];
-        playerData[p].PlayerBody.materials[1].mainTexture = playerData[p].HairTextures[textureNo];
-        playerData[p].Bikini.material.mainTexture = playerData[p].BikiniTextures[textureNo];
+        // Shows character 0 in outfit 0 on entry, to match playerNo and textureNo as reset above.
+        playerData[playerNo].Player.SetActive(true);
+        playerData[playerNo].PlayerBody.materials[0].mainTexture = playerData[playerNo].playerTexture[textureNo];
+        playerData[playerNo].PlayerBody.materials[1].mainTexture = playerData[playerNo].HairTextures[textureNo];
+        playerData[playerNo].Bikini.material.mainTexture = playerData[playerNo].BikiniTextures[textureNo];
 
 
         // Outfit 0 of character 0 is marked owned on every start, so it never needs buying.
-        PlayerPrefs.SetInt(playerData[p].playerTexture[textureNo].name, 1);
+        PlayerPrefs.SetInt(playerData[playerNo].playerTexture[textureNo].name, 1);
 
     }
 
@@ -127,16 +125,16 @@ public class inappurchase : MonoBehaviour
 
         BuyPnl.SetActive(false);
 
-        PlayerPrefs.SetInt(playerData[p].playerTexture[textureNo].name, 1);
+        PlayerPrefs.SetInt(playerData[playerNo].playerTexture[textureNo].name, 1);
 
         // The local copy and the stored funds must drop by the same price, or the next openbuyy
         // check uses a stale balance.
-        scorecount = scorecount - playerData[p].prices[textureNo];
+        scorecount = scorecount - playerData[playerNo].prices[textureNo];
 
-        SIS.DBManager.IncreaseFunds("coins", (-playerData[p].prices[textureNo]));
+        SIS.DBManager.IncreaseFunds("coins", (-playerData[playerNo].prices[textureNo]));
 
         PlayerPrefs.SetInt("setTexture", textureNo);
-        PlayerPrefs.SetInt("PlayerNo", p);
+        PlayerPrefs.SetInt("PlayerNo", playerNo);
 
         
     }
@@ -151,7 +149,7 @@ public class inappurchase : MonoBehaviour
     /// </summary>
     public void openbuyy()
     {
-        if (scorecount >= playerData[p].prices[textureNo])
+        if (scorecount >= playerData[playerNo].prices[textureNo])
         {
             buy();
         }
@@ -273,26 +271,25 @@ public class inappurchase : MonoBehaviour
 
         PlatefomAnimator.Play("Move");
         StartCoroutine(change(true,x));
-        int a = x;
 
-        Playerprice.text = playerData[p].prices[a].ToString();
+        Playerprice.text = playerData[playerNo].prices[x].ToString();
 
         int unLock = PlayerPrefs.GetInt("Unlock");
         print(unLock);
 
         // With the global "Unlock" flag set, viewing a locked outfit grants it permanently.
-        if (unLock == 1 && PlayerPrefs.GetInt(playerData[p].playerTexture[a].name) ==  0)
+        if (unLock == 1 && PlayerPrefs.GetInt(playerData[playerNo].playerTexture[x].name) ==  0)
         {
-            PlayerPrefs.SetInt(playerData[p].playerTexture[a].name, 1);
+            PlayerPrefs.SetInt(playerData[playerNo].playerTexture[x].name, 1);
         }
 
-        if (PlayerPrefs.GetInt(playerData[p].playerTexture[a].name) ==  0)
+        if (PlayerPrefs.GetInt(playerData[playerNo].playerTexture[x].name) ==  0)
         {
             buyy.SetActive(true);
             playbtn.SetActive(false);
         }
 
-        else  if (PlayerPrefs.GetInt(playerData[p].playerTexture[a].name) ==  1)
+        else  if (PlayerPrefs.GetInt(playerData[playerNo].playerTexture[x].name) ==  1)
         {
             buyy.SetActive(false);
             
@@ -308,8 +305,8 @@ public void ChoosePlayer(int x)
     {
 
         PlatefomAnimator.Play("Move");
-        // p changes only after 0.3 s, so code reading p inside that gap still sees the previous
-        // character.
+        // playerNo changes only after 0.3 s, so code reading it inside that gap still sees the
+        // previous character.
         StartCoroutine(change(false,x));
 
         Playerprice.text = playerData[x].prices[0].ToString();
@@ -369,7 +366,7 @@ public void ChoosePlayer(int x)
     public void GoToLevelSelection()
     {
         PlayerPrefs.SetInt("setTexture", textureNo);
-        PlayerPrefs.SetInt("PlayerNo", p);
+        PlayerPrefs.SetInt("PlayerNo", playerNo);
 
         SceneManager.LoadScene("LevelSelection");
     }
@@ -385,21 +382,21 @@ public void ChoosePlayer(int x)
         {
             yield return new WaitForSeconds(0.4f);
             textureNo = x;
-            playerData[p].PlayerBody.materials[0].mainTexture = playerData[p].playerTexture[textureNo];
-            playerData[p].PlayerBody.materials[1].mainTexture = playerData[p].HairTextures[textureNo];
-            playerData[p].Bikini.material.mainTexture = playerData[p].BikiniTextures[textureNo];
+            playerData[playerNo].PlayerBody.materials[0].mainTexture = playerData[playerNo].playerTexture[textureNo];
+            playerData[playerNo].PlayerBody.materials[1].mainTexture = playerData[playerNo].HairTextures[textureNo];
+            playerData[playerNo].Bikini.material.mainTexture = playerData[playerNo].BikiniTextures[textureNo];
         }
         else
         {
             yield return new WaitForSeconds(0.3f);
-            playerData[p].Player.gameObject.SetActive(false);
+            playerData[playerNo].Player.gameObject.SetActive(false);
             textureNo = 0;
-            p = x;
+            playerNo = x;
             yield return new WaitForSeconds(0.2f);
-            playerData[p].Player.gameObject.SetActive(true);
-            playerData[p].PlayerBody.materials[0].mainTexture = playerData[p].playerTexture[textureNo];
-            playerData[p].PlayerBody.materials[1].mainTexture = playerData[p].HairTextures[textureNo];
-            playerData[p].Bikini.material.mainTexture = playerData[p].BikiniTextures[textureNo];
+            playerData[playerNo].Player.gameObject.SetActive(true);
+            playerData[playerNo].PlayerBody.materials[0].mainTexture = playerData[playerNo].playerTexture[textureNo];
+            playerData[playerNo].PlayerBody.materials[1].mainTexture = playerData[playerNo].HairTextures[textureNo];
+            playerData[playerNo].Bikini.material.mainTexture = playerData[playerNo].BikiniTextures[textureNo];
         }
 
 
