@@ -217,7 +217,7 @@ public class AdsSequence : MonoBehaviour
     public void InspectorInterstitialAdsInit_Withoutnet()
     {
 
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < scenesArray.Length; i++)
         {
             scenesArray[i].interstialScene.interstitialAndVideoDetails = new MyInterstitialAdsMediation[4];
 
@@ -267,7 +267,7 @@ public class AdsSequence : MonoBehaviour
     }
 
 
-    bool SneAssign;
+    bool firstPass;
 
     int k;
     /// <summary>
@@ -276,13 +276,13 @@ public class AdsSequence : MonoBehaviour
     /// </summary>
     public void ShowInterstitialAds(int S_no)
     {
-        SneAssign = true;
+        firstPass = true;
         for (int i = 0; i < scenesArray[S_no].interstialScene.interstitialAndVideoDetails.Length; i++)
         {
             run = false;
-            // SneAssign makes the rotation jump happen only on the first pass, so fallback
-            // continues forward from there.
-            if (sceneNumb[S_no] == S_no && SneAssign == true)
+            // firstPass makes the rotation jump happen only once, so fallback continues forward
+            // from there.
+            if (sceneNumb[S_no] == S_no && firstPass == true)
             {
 
 
@@ -294,13 +294,13 @@ public class AdsSequence : MonoBehaviour
 
 
 
-                k = ((int)scenesArray[S_no].interstialScene.interstitialAndVideoDetails[i]);
-                SneAssign = false;
-                print(SneAssign);
+                k = (int)scenesArray[S_no].interstialScene.interstitialAndVideoDetails[i];
+                firstPass = false;
+                print(firstPass);
             }
             else
             {
-                k = ((int)scenesArray[S_no].interstialScene.interstitialAndVideoDetails[i]);
+                k = (int)scenesArray[S_no].interstialScene.interstitialAndVideoDetails[i];
                 Adnumb = 0;
 
             }
@@ -378,7 +378,7 @@ public class AdsSequence : MonoBehaviour
         {
 
             runRewarded = false;
-            switch (((int)scenesArray[i].rewardedScene.RewardedVideoDetails[j]))
+            switch ((int)scenesArray[i].rewardedScene.RewardedVideoDetails[j])
             {
                 case 0:
                     {
@@ -414,7 +414,7 @@ public class AdsSequence : MonoBehaviour
         {
 
             runRewarded = false;
-            switch (((int)scenesArray[i].nativeAdScene.NativeDetails[j]))
+            switch ((int)scenesArray[i].nativeAdScene.NativeDetails[j])
             {
                 case 0:
                     {

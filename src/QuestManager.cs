@@ -541,7 +541,7 @@ public class QuestManager : MonoBehaviour
             if (Quest[currentQuest].TimeToComplete > 0)
             {
 
-                timeLeft = (float)(Quest[currentQuest].TimeToComplete);
+                timeLeft = Quest[currentQuest].TimeToComplete;
 
                 int minutes = Mathf.FloorToInt(timeLeft / 60);
                 int seconds = Mathf.FloorToInt(timeLeft % 60);
