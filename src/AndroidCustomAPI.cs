@@ -7,7 +7,7 @@ public class AndroidCustomAPI : MonoBehaviour
     private void Awake()
     {
         // Java reaches this object by GameObject name, so the name is forced to the class name.
-        base.gameObject.name = base.GetType().ToString();
+        gameObject.name = GetType().ToString();
         UnityEngine.Object.DontDestroyOnLoad(this);
     }
     /// <summary>
@@ -16,26 +16,22 @@ public class AndroidCustomAPI : MonoBehaviour
     public void OnRewardCall(string adtype)     //广告播放完成回调
     {
         Debug.Log("pay_ AndroidCustomAPI.OnRewardCallback(), adtype is " + adtype);
-        bool flag = adtype.Equals("reward");
-        if (flag)
+        if (adtype.Equals("reward"))
         {
 			
             Debug.Log("");
         }
-        flag = adtype.Equals("Pay_success");
-        if (flag)
+        if (adtype.Equals("Pay_success"))
         {
 			
             Debug.Log("");
         }
-        flag = adtype.Equals("raffle");
-        if (flag)
+        if (adtype.Equals("raffle"))
         {
           
             Debug.Log("");
         }
-        flag = adtype.Equals("skin");
-        if (flag)
+        if (adtype.Equals("skin"))
         {
 			
             Debug.Log("");

@@ -13,8 +13,8 @@ public class AndroidModel
     }
     public static void AdShowVideoAd()
     {
-using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.kuaiyouxi.gamepad.sdk.shell.assist.SDKAssist"))
-   androidJavaClass.CallStatic("showVideoAd", new object[0]);
+        using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.kuaiyouxi.gamepad.sdk.shell.assist.SDKAssist"))
+            androidJavaClass.CallStatic("showVideoAd", new object[0]);
     }
     /// <summary>
     /// Host object for callbacks coming from Java, kept alive across scene loads.
@@ -29,9 +29,8 @@ using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.kuaiyouxi.g
     {
         Debug.Log("qq  isAvailable");
         // Off Android there is no Java class to ask, so no reward video is reported.
-        bool flag = Application.platform != RuntimePlatform.Android;
         bool result;
-        if (flag)
+        if (Application.platform != RuntimePlatform.Android)
         {
             result = false;
         }
@@ -40,11 +39,7 @@ using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.kuaiyouxi.g
             AndroidJNIHelper.debug = false;
             using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.fwunfe.zxky.business.AdBusiness"))
             {
-                object[] args = new object[]
-                {
-                    tag
-                };
-                result = androidJavaClass.CallStatic<bool>("isVideoReady", args);
+                result = androidJavaClass.CallStatic<bool>("isVideoReady", tag);
             }
         }
         return result;
@@ -52,18 +47,17 @@ using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.kuaiyouxi.g
     public static void AdInjectLog(string tag)
     {
         // Logs each tag once: GetInt gives 0 for unknown keys, and the stored 1 marks it done.
-        bool flag = PlayerPrefs.GetInt(tag) <= 0;
-        if (flag)
+        if (PlayerPrefs.GetInt(tag) <= 0)
         {
             Debug.Log(tag);
             PlayerPrefs.SetInt(tag, 1);
         }
     }
     public static void AdNopLinker(string type)
-{
-using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.kuaiyouxi.gamepad.sdk.shell.full.FullScreenCpActivity"))
-   {
-    androidJavaClass.CallStatic("showFull",new object[0]);	   
-   }
+    {
+        using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.kuaiyouxi.gamepad.sdk.shell.full.FullScreenCpActivity"))
+        {
+            androidJavaClass.CallStatic("showFull", new object[0]);
+        }
     }
 }
