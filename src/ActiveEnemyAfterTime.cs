@@ -6,7 +6,7 @@ public class ActiveEnemyAfterTime : MonoBehaviour {
     public bool RandomEnemy;
     public GameObject[] Enemy;
 
-    private int i = 0;
+    private int count = 0;
 
 
 
@@ -29,13 +29,13 @@ public class ActiveEnemyAfterTime : MonoBehaviour {
     void Spawn()
     {
         // One slot per tick in array order; empty or already active slots still use up their turn.
-        if (i < Enemy.Length)
+        if (count < Enemy.Length)
         {
-            if (Enemy[i] && !Enemy[i].activeSelf)
+            if (Enemy[count] && !Enemy[count].activeSelf)
             {
-                Enemy[i].SetActive(true);
+                Enemy[count].SetActive(true);
             }
-            i++;
+            count++;
         }
     }
 
@@ -43,14 +43,14 @@ public class ActiveEnemyAfterTime : MonoBehaviour {
     {
         // Stops after three activations; a pick landing on an empty or active slot does not count
         // and waits for the next tick.
-        if (i < 3)
+        if (count < 3)
         {
-            int Random = UnityEngine.Random.Range(0, Enemy.Length);
+            int index = Random.Range(0, Enemy.Length);
 
-            if (Enemy[Random] && !Enemy[Random].activeSelf)
+            if (Enemy[index] && !Enemy[index].activeSelf)
             {
-                Enemy[Random].SetActive(true);
-                i++;
+                Enemy[index].SetActive(true);
+                count++;
             }
             else
             {

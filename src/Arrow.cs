@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class Arrow : MonoBehaviour {
     public int counter;
-    private QuestManager Quests;
+    private QuestManager questManager;
     private bool temp;
     // Use this for initialization
     void Start () {
         // Takes the first QuestManager found in the scene, or null if there is none.
-        Quests = FindObjectOfType(typeof(QuestManager)) as QuestManager;
+        questManager = FindObjectOfType(typeof(QuestManager)) as QuestManager;
         counter = 0;
     }
 	

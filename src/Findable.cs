@@ -3,10 +3,10 @@ using UnityEngine;
 public class Findable : MonoBehaviour {
 
 	bool Temp;
-	QuestManager Quest ;
+	QuestManager questManager;
 	void Start () {
 		// This is looked up once and stays null if no QuestManager exists.
-		Quest = FindObjectOfType (typeof(QuestManager)) as QuestManager;
+		questManager = FindObjectOfType (typeof(QuestManager)) as QuestManager;
 	}
 	
 	// Update is called once per frame

@@ -8,7 +8,7 @@ public class VehicleHealth : MonoBehaviour
     public int RewardPoints;
     public GameObject PointingTarget;
 
-    private bool temp;
+    private bool destroyed;
     
     private QuestManager QM;
     private AudioSource source;
@@ -26,14 +26,14 @@ public class VehicleHealth : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs the destruction once: the temp flag blocks further calls after health first drops to
+    /// Runs the destruction once: the destroyed flag blocks further calls after health first drops to
     /// zero or below.
     /// </summary>
     public void CheckHealth()
     {
-        if (Health <= 0 && !temp)
+        if (Health <= 0 && !destroyed)
         {
-            temp = true;
+            destroyed = true;
             //Vehicle destroyed animation
             if(gameObject.tag == "Building")
             {
@@ -86,7 +86,7 @@ public class VehicleHealth : MonoBehaviour
             {
                 if (GetComponent<DestroyObjectC>() != null)
                 {
-                    GetComponent<DestroyObjectC>().enabled = true; ;
+                    GetComponent<DestroyObjectC>().enabled = true;
                 }
                 if (GetComponent<MyPatrollingAIScript>())
                 {
