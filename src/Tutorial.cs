@@ -26,9 +26,9 @@ public class Tutorial : MonoBehaviour {
 	void Start () {
         QuestManager.ins.pauseBtn.gameObject.SetActive(false);
         
-        foreach (BtnsInfo temp in ins)
+        foreach (BtnsInfo button in ins)
         {
-            temp.Obj.SetActive(false);
+            button.Obj.SetActive(false);
         }
         QuestManager.ins.Player[0].SetActive(true);
         QuestManager.ins.Player[0].transform.position = QuestManager.ins.Quest[0].Level.transform.position;
