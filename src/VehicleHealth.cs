@@ -26,8 +26,8 @@ public class VehicleHealth : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs the destruction once: the destroyed flag blocks further calls after health first drops to
-    /// zero or below.
+    /// Runs the destruction once: the destroyed flag blocks further calls after health first drops
+    /// to zero or below.
     /// </summary>
     public void CheckHealth()
     {
